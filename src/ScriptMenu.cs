@@ -706,8 +706,8 @@ public class ScriptMenu : MonoBehaviour {
 		}
 
 		if (PlayerPrefs.GetInt ("DaLogin") == 1) {
-			Social.ReportScore(PlayerPrefs.GetInt("HighScorePlay0"), "YOUR_LEADERBOARD_ID_PLAY0", (bool success) => {});
-			Social.ReportScore(PlayerPrefs.GetInt("HighScorePlay1"), "YOUR_LEADERBOARD_ID_PLAY1", (bool success) => {});
+			Social.ReportScore(PlayerPrefs.GetInt("EasyHighScore"), "YOUR_LEADERBOARD_ID_PLAY0", (bool success) => {});
+			Social.ReportScore(PlayerPrefs.GetInt("HardHighScore"), "YOUR_LEADERBOARD_ID_PLAY1", (bool success) => {});
 			Social.ShowLeaderboardUI();
 		} 
     }

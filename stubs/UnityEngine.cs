@@ -2,6 +2,7 @@
 // few calls with which the start plays Unity's part (scenes, frames, keys, clicks). Nothing is
 // drawn and no sound device is driven; sounds, URLs and quitting print one line each.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -108,6 +109,7 @@ namespace UnityEngine
 			return c;
 		}
 		public static void Destroy (Object o) { Engine.destroyed.Add ((GameObject)o); }
+		public static T[] FindObjectsOfType<T> () { return Engine.objects.SelectMany (g => g.GetComponents<T> ()).ToArray (); }
 	}
 
 	public class TextAsset : Object { public string text; }
@@ -156,7 +158,7 @@ namespace UnityEngine
 		public T[] GetComponents<T> () { return gameObject.GetComponents<T> (); }
 	}
 
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		public Transform parent;
 		public Vector3 localPosition, localScale = new Vector3 (1, 1, 1);
@@ -164,6 +166,7 @@ namespace UnityEngine
 			get { return parent == null ? localPosition : parent.position + localPosition; }
 			set { localPosition = parent == null ? value : value - parent.position; }
 		}
+		public IEnumerator GetEnumerator () { return Engine.objects.Select (g => g.transform).Where (t => t.parent == this).GetEnumerator (); }
 		public void Translate (Vector3 v) { localPosition = localPosition + v; }
 		public void SetParent (Transform p, bool worldPositionStays = true)
 		{
@@ -217,6 +220,18 @@ namespace UnityEngine
 			building = false;
 			foreach (MonoBehaviour m in objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ())
 				Awake (m);
+			Starts ();
+		}
+
+		/// <summary>Start on each behaviour that has not had it, before its first Update.</summary>
+		static List<MonoBehaviour> Starts ()
+		{
+			List<MonoBehaviour> all = objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
+			foreach (MonoBehaviour m in all.Where (m => !m.started && m.enabled)) {
+				m.started = true;
+				Send (m, "Start");
+			}
+			return all;
 		}
 
 		internal static void Awake (MonoBehaviour m) { Send (m, "Awake"); }
@@ -233,11 +248,7 @@ namespace UnityEngine
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += Step;
-			List<MonoBehaviour> all = objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
-			foreach (MonoBehaviour m in all.Where (m => !m.started && m.enabled)) {
-				m.started = true;
-				Send (m, "Start");
-			}
+			List<MonoBehaviour> all = Starts ();
 			if (Time.timeScale > 0)
 				Triggers ();
 			foreach (MonoBehaviour m in all.Where (m => m.enabled))
@@ -290,7 +301,7 @@ namespace UnityEngine
 				return "no button " + name;
 			string why = b.Blocked ();
 			if (why != null)
-				return why;
+				return name + ": " + why;
 			EventSystems.EventSystem.current.currentSelectedGameObject = g;
 			b.onClick ();
 			Frame ();
@@ -324,12 +335,12 @@ namespace UnityEngine.UI
 		public string Blocked ()
 		{
 			if (!enabled)
-				return name + ": button disabled";
+				return "button disabled";
 			if (image != null && !image.raycastTarget)
-				return name + ": image is no raycast target";
+				return "image is no raycast target";
 			for (Transform t = transform; t != null; t = t.parent)
 				if (t.GetComponent<Canvas> () != null && !t.GetComponent<Canvas> ().enabled)
-					return name + ": canvas " + t.name + " disabled";
+					return "canvas " + t.name + " disabled";
 			return null;
 		}
 	}
