@@ -79,6 +79,9 @@ public class ScriptPlay1:MonoBehaviour
 	/// </summary>
 	private int[] BienChayAu=new int[61];
 	GameObject[] gos;
+	public GameObject NotePrefab;
+	private float TGSinh=0;
+	private bool KTNote2=false;
 	void Start ()
 	{
 		// The play count is raised on every scene load, replays included. SetArchive compares this
@@ -262,6 +265,17 @@ public class ScriptPlay1:MonoBehaviour
 	}
 	void Update()
 	{
+		// From the play button until game over the song's speeds apply and a note falls every
+		// TocDoSinh seconds.
+		if (IsBatDau && !isGameOver) {
+			TocDoDiChuyen = TocDoDiChuyen0;
+			TocDoSinh = TocDoSinh0;
+			TGSinh += Time.deltaTime;
+			if (TGSinh > TocDoSinh) {
+				TGSinh -= TocDoSinh;
+				TaoNote ();
+			}
+		}
 		if (CurrentScore > Star1 && !KTStar1) {
 			StarImage.sprite = StarSp [1];
 			// "Buy" holds 1 for unlocked and 2..4 for stars earned. The guards only ever raise it,
@@ -367,6 +381,7 @@ public class ScriptPlay1:MonoBehaviour
 					hs.text = "BEST: " + PlayerPrefs.GetInt ("HardHighScore").ToString ();
 				}
 			}
+			SetArchive ();
 		}
 		if (KTHienGO) {
 			if(Time.realtimeSinceStartup-TGBDHienGo<TGPhongTo){
@@ -440,10 +455,38 @@ public class ScriptPlay1:MonoBehaviour
 	public void PlayFail()
 	{
 		
-		Au[80+BienChayAu[10]].Play ();
-		Au[160+BienChayAu[20]].Play ();
-		Au[240+BienChayAu[30]].Play ();
+		Au[84+BienChayAu[10]].Play ();
+		Au[164+BienChayAu[20]].Play ();
+		Au[244+BienChayAu[30]].Play ();
 
+	}
+	/// <summary>
+	/// Drops the next note just above the screen in a random column. The step at BienChayTaoNote
+	/// gives one note (TypeId 0) for MotHai 1, or two in turn (TypeId 1, then 2) for MotHai 2.
+	/// </summary>
+	void TaoNote()
+	{
+		int type=2;
+		if(!KTNote2)
+		{
+			while(MotHai[BienChayTaoNote]==0&&BienChayTaoNote<DoDaiBai-1) BienChayTaoNote++;
+			if(BienChayTaoNote==DoDaiBai-1&&MotHai[BienChayTaoNote]==0) BienChayTaoNote=0;
+			type=MotHai[BienChayTaoNote]==1?0:1;
+		}
+		KTNote2=type==1;
+		int cot=UnityEngine.Random.Range(0,4);
+		Vector3 pos=new Vector3(GameObject.Find("Button"+cot.ToString()).transform.position.x,NotePrefab.transform.position.y,0);
+		GameObject note=(GameObject)Instantiate(NotePrefab,pos,Quaternion.identity);
+		note.transform.SetParent(GameObject.Find("CanvasPlay").transform);
+		ScriptNote sn=note.GetComponent<ScriptNote>();
+		sn.NoteIndex=LastIndex;
+		sn.TypeId=type;
+		CloneArray[LastIndex]=cot;
+		if(LastIndex<99) LastIndex++; else LastIndex=0;
+		if(type!=1)
+		{
+			if(BienChayTaoNote<DoDaiBai-1) BienChayTaoNote++; else BienChayTaoNote=0;
+		}
 	}
 	public void ButtonReplay(){
 		Time.timeScale=1;

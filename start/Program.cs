@@ -173,9 +173,23 @@ public static class Program
 			sp.StarSp [i] = Art ("StarSp" + i);
 
 		Transform play = Panel ("CanvasPlay");
+		// A falling note's box passes Line1, Line11, Line2 and Line22, then reaches its ButtonN: a miss.
 		Action[] taps = { sp.button0Click, sp.button1Click, sp.button2Click, sp.button3Click };
 		for (int i = 0; i < 4; i++)
-			Knob ("Button" + i, play, -270 + 180 * i, -540, taps [i], "Playing");
+			Knob ("Button" + i, play, -270 + 180 * i, -540, taps [i], "Playing").gameObject.AddComponent<BoxCollider2D> ().size = new Vector2 (180, 200);
+		string[] lines = { "Line1", "Line11", "Line2", "Line22" };
+		float[] ys = { -140, -240, -340, -390 };
+		for (int i = 0; i < 4; i++)
+			Obj (lines [i], play, 0, ys [i], "Playing").AddComponent<BoxCollider2D> ().size = new Vector2 (720, 2);
+		GameObject note = Engine.Prefab (Obj ("Note", null, 0, 1380, "Playing"));
+		note.AddComponent<Image> ().sprite = Art ("Note");
+		note.AddComponent<BoxCollider2D> ().size = new Vector2 (180, 200);
+		ScriptNote sn = note.AddComponent<ScriptNote> ();
+		sn.StarNote = Engine.Prefab (Obj ("Star", null, 0, 0));
+		sn.StarNote.AddComponent<Image> ().sprite = Art ("Star");
+		sn.RedS = sp.RedS;
+		sn.WhiteS = sp.WhiteS;
+		sp.NotePrefab = note;
 		Label ("TextTG", play, 0, 500);
 		Picture ("ImageNenDiem", play, 0, 500, "ImageNenDiem");
 		ScriptPerfect pf = Picture ("ImagePerfect", play, 0, 300, "TextPefect").gameObject.AddComponent<ScriptPerfect> ();
