@@ -462,8 +462,8 @@ public class ScriptPlay1:MonoBehaviour
 	}
 	/// <summary>
 	/// Drops the next note at the note prefab's height, just above the screen, in a random column at
-	/// the x of ButtonN. The step at BienChayTaoNote
-	/// gives one note (TypeId 0) for MotHai 1, or two in turn (TypeId 1, then 2) for MotHai 2.
+	/// the x of ButtonN. The step at BienChayTaoNote gives one note (TypeId 0) for MotHai 1, or two
+	/// in turn (TypeId 1, then 2) for MotHai 2.
 	/// </summary>
 	void TaoNote()
 	{
