@@ -218,15 +218,15 @@ namespace UnityEngine
 			building = true;
 			Scenes [scene] ();
 			building = false;
-			foreach (MonoBehaviour m in objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ())
+			foreach (MonoBehaviour m in Object.FindObjectsOfType<MonoBehaviour> ())
 				Awake (m);
 			Starts ();
 		}
 
 		/// <summary>Start on each behaviour that has not had it, before its first Update.</summary>
-		static List<MonoBehaviour> Starts ()
+		static MonoBehaviour[] Starts ()
 		{
-			List<MonoBehaviour> all = objects.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
+			MonoBehaviour[] all = Object.FindObjectsOfType<MonoBehaviour> ();
 			foreach (MonoBehaviour m in all.Where (m => !m.started && m.enabled)) {
 				m.started = true;
 				Send (m, "Start");
@@ -248,7 +248,7 @@ namespace UnityEngine
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += Step;
-			List<MonoBehaviour> all = Starts ();
+			MonoBehaviour[] all = Starts ();
 			if (Time.timeScale > 0)
 				Triggers ();
 			foreach (MonoBehaviour m in all.Where (m => m.enabled))
@@ -265,7 +265,7 @@ namespace UnityEngine
 
 		static void Triggers ()
 		{
-			BoxCollider2D[] cs = objects.SelectMany (g => g.GetComponents<BoxCollider2D> ()).ToArray ();
+			BoxCollider2D[] cs = Object.FindObjectsOfType<BoxCollider2D> ();
 			for (int i = 0; i < cs.Length; i++)
 				for (int j = i + 1; j < cs.Length; j++) {
 					Vector3 a = cs [i].transform.position, b = cs [j].transform.position;

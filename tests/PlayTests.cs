@@ -120,8 +120,8 @@ public class PlayTests : SceneTest
 	public void P3_InHardModeAStepOfSeveralNotesIsSplitOverTwoTiles ()
 	{
 		int song = Enumerable.Range (1, 119).First (i => Song (i) [4].Split ('"') [1].Length == 3);
-		string codes = string.Concat (Song (song) [4].Split ('"') [1].Select (Play1CharToNum));
 		Start (song, 0);
+		string codes = string.Concat (Song (song) [4].Split ('"') [1].Select (Play.CharToNum));
 		Assert.Equal (1, Lowest ().TypeId);
 		Tap ();
 		Assert.Contains ("sound: note " + codes.Substring (0, 2) + "\nsound: note " + codes.Substring (2, 2) + "\n", Out.ToString ());
@@ -131,8 +131,6 @@ public class PlayTests : SceneTest
 		Tap ();
 		Assert.Contains ("sound: note " + codes.Substring (4, 2), Out.ToString ());
 	}
-
-	static string Play1CharToNum (char c) { return new ScriptPlay1 ().CharToNum (c); }
 
 	[Fact]
 	public void P4_AWrongTapEndsTheGameWithTheFailChordDiamondsOnceAndTheGameOverPanel ()
