@@ -15,6 +15,7 @@ public static class Program
 		Scenes ();
 		Engine.Load ("Menu");
 		string line;
+		float seconds;
 		while (!Engine.Quit && (line = Console.ReadLine ()) != null) {
 			string[] w = line.Trim ().Split (' ', 2);
 			string arg = w.Length > 1 ? w [1].Trim () : null;
@@ -24,8 +25,8 @@ public static class Program
 				Console.WriteLine (Engine.Click (arg) ?? "clicked " + arg);
 			else if (w [0] == "key" && arg == "escape")
 				Engine.Press (KeyCode.Escape);
-			else if (w [0] == "wait" && arg != null)
-				Engine.Wait (float.Parse (arg, CultureInfo.InvariantCulture));
+			else if (w [0] == "wait" && float.TryParse (arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				Engine.Wait (seconds);
 			else if (w [0] == "show" && arg == null) {
 				foreach (Canvas c in UnityEngine.Object.FindObjectsOfType<Canvas> ())
 					if (c.enabled)
