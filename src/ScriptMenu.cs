@@ -701,11 +701,10 @@ public class ScriptMenu : MonoBehaviour {
 			{
 				if (success) {
 					PlayerPrefs.SetInt ("DaLogin", 1);
+					TopClick ();
 				}
 			});
-		}
-
-		if (PlayerPrefs.GetInt ("DaLogin") == 1) {
+		} else if (PlayerPrefs.GetInt ("DaLogin") == 1) {
 			Social.ReportScore(PlayerPrefs.GetInt("EasyHighScore"), "YOUR_LEADERBOARD_ID_PLAY0", (bool success) => {});
 			Social.ReportScore(PlayerPrefs.GetInt("HardHighScore"), "YOUR_LEADERBOARD_ID_PLAY1", (bool success) => {});
 			Social.ShowLeaderboardUI();

@@ -224,25 +224,25 @@ public class ScriptPlay1:MonoBehaviour
 					// handle success or failure
 				});
 			}
-			if (PlayerPrefs.GetInt ("Un12") == 0 && PlayerPrefs.GetInt ("EasyHighScore") > 300) {
+			if (PlayerPrefs.GetInt ("Un12") == 0 && PlayerPrefs.GetInt ("HardHighScore") > 300) {
 				PlayerPrefs.SetInt ("Un12", 1);
 				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_12", 100.0, (bool success) => {
 					// handle success or failure
 				});
 			}
-			if (PlayerPrefs.GetInt ("Un13") == 0 && PlayerPrefs.GetInt ("EasyHighScore") > 600) {
+			if (PlayerPrefs.GetInt ("Un13") == 0 && PlayerPrefs.GetInt ("HardHighScore") > 600) {
 				PlayerPrefs.SetInt ("Un13", 1);
 				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_13", 100.0, (bool success) => {
 					// handle success or failure
 				});
 			}
-			if (PlayerPrefs.GetInt ("Un14") == 0 && PlayerPrefs.GetInt ("EasyHighScore") > 900) {
+			if (PlayerPrefs.GetInt ("Un14") == 0 && PlayerPrefs.GetInt ("HardHighScore") > 900) {
 				PlayerPrefs.SetInt ("Un14", 1);
 				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_14", 100.0, (bool success) => {
 					// handle success or failure
 				});
 			}
-			if (PlayerPrefs.GetInt ("Un15") == 0 && PlayerPrefs.GetInt ("EasyHighScore") > 1200) {
+			if (PlayerPrefs.GetInt ("Un15") == 0 && PlayerPrefs.GetInt ("HardHighScore") > 1200) {
 				PlayerPrefs.SetInt ("Un15", 1);
 				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_15", 100.0, (bool success) => {
 					// handle success or failure

@@ -175,12 +175,18 @@ public class PlayTests : SceneTest
 		Until (() => On ("CanvasGO"));
 		Assert.DoesNotContain ("YOUR_ACHIEVEMENT_ID_01", Out.ToString ());
 		PlayerPrefs.SetInt ("DaLogin", 1);
+		PlayerPrefs.SetInt ("EasyHighScore", 350);
 		for (int i = 0; i < 2; i++) {
 			Start (Tempo1Song);
 			Until (() => On ("CanvasGO"));
 		}
 		Assert.Single (Out.ToString ().Split ('\n'), l => l == "report: YOUR_ACHIEVEMENT_ID_01 = 100");
 		Assert.DoesNotContain ("YOUR_ACHIEVEMENT_ID_02", Out.ToString ());
+		Assert.DoesNotContain ("YOUR_ACHIEVEMENT_ID_12", Out.ToString ());
+		PlayerPrefs.SetInt ("HardHighScore", 350);
+		Start (Tempo1Song);
+		Until (() => On ("CanvasGO"));
+		Assert.Contains ("report: YOUR_ACHIEVEMENT_ID_12 = 100", Out.ToString ());
 	}
 
 	[Fact]
