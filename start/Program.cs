@@ -182,7 +182,7 @@ public static class Program
 		float[] ys = { -140, -240, -340, -390 };
 		for (int i = 0; i < 4; i++)
 			Obj (lines [i], play, 0, ys [i], "Playing").AddComponent<BoxCollider2D> ().size = new Vector2 (720, 2);
-		GameObject note = Engine.Prefab (Obj ("Note", null, 0, 1380, "Playing"));
+		GameObject note = Engine.Prefab (Obj ("Note", null, 0, 1380));
 		note.AddComponent<Image> ().sprite = Art ("Note");
 		note.AddComponent<BoxCollider2D> ().size = new Vector2 (180, 200);
 		ScriptNote sn = note.AddComponent<ScriptNote> ();
