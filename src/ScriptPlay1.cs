@@ -139,11 +139,7 @@ public class ScriptPlay1:MonoBehaviour
 				if (PlayerPrefs.GetInt ("Buy" + i.ToString()) >= 1) {
 					cnt++;
 					if (cnt == r) {
-						for (int j = 0; j < TongSoBaiHat; j++) {
-							if (j == i) {
-								BaiChon_Id = j;
-							}
-						}
+						BaiChon_Id = i;
 					}
 				}
 			}
