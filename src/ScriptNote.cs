@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class ScriptNote : MonoBehaviour {
     // Start is called before the first frame update
-    GameObject Cam;
     ScriptPlay1 CamSC;
     ScriptPerfect PerfectSC;
     public int NoteIndex;
@@ -26,10 +25,8 @@ public class ScriptNote : MonoBehaviour {
         isPerfect = false;
         isCongDiem = false;
         IsDeath = false;
-        Cam = GameObject.Find ("Main Camera");
-        CamSC = Cam.GetComponent<ScriptPlay1> ();
-        Cam = GameObject.Find ("ImagePerfect");
-        PerfectSC = Cam.GetComponent<ScriptPerfect> ();
+        CamSC = GameObject.Find ("Main Camera").GetComponent<ScriptPlay1> ();
+        PerfectSC = GameObject.Find ("ImagePerfect").GetComponent<ScriptPerfect> ();
         TgBatDauThuNho = 0;
     }
     private void OnTriggerEnter2D (Collider2D collider) {
@@ -144,7 +141,7 @@ public class ScriptNote : MonoBehaviour {
     void AnDiem () {
         // anchoredPosition is used as a position with the parent's worldPositionStays set to
         // false, so the star lands at the note's place on the canvas.
-        posTaoStar = (Vector3) this.gameObject.GetComponent<RectTransform> ().anchoredPosition;
+        posTaoStar = GetComponent<RectTransform> ().anchoredPosition;
         GameObject newElement = (GameObject) Instantiate (StarNote, posTaoStar, Quaternion.identity);
         newElement.transform.SetParent (GameObject.Find ("CanvasPlay").transform, false);
         Destroy (gameObject);
