@@ -78,8 +78,8 @@ public class ScriptPerfect : MonoBehaviour {
                 TextDiem.transform.localScale = new Vector3 (1 + 2 * BatDauDemPT, 1 + 2 * BatDauDemPT, 1);
                 ImageDiem.transform.localScale = new Vector3 (1 + 2 * BatDauDemPT, 1 + 2 * BatDauDemPT, 1);
             } else if (BatDauDemPT > 0.05f && BatDauDemPT < 0.1f) {
-                TextDiem.transform.localScale = new Vector3 (1f + 0.2f - 2 * BatDauDemPT, 1f + 0.2f - 2 * BatDauDemPT, 1);
-                ImageDiem.transform.localScale = new Vector3 (1f + 0.2f - 2 * BatDauDemPT, 1f + 0.2f - 2 * BatDauDemPT, 1);
+                TextDiem.transform.localScale = new Vector3 (1.2f - 2 * BatDauDemPT, 1.2f - 2 * BatDauDemPT, 1);
+                ImageDiem.transform.localScale = new Vector3 (1.2f - 2 * BatDauDemPT, 1.2f - 2 * BatDauDemPT, 1);
             }
         }
         if (Mathf.Cos (Angle) < 0) {
