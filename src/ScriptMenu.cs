@@ -58,7 +58,7 @@ public class ScriptMenu : MonoBehaviour {
     private String[] SetTenBai;
     private String[] SetNgheSi;
     private int[] ThuTuBai;
-    private int tempi; private String temps;
+    private int tempi;
     void Awake ()
     {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;

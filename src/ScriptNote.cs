@@ -14,7 +14,7 @@ public class ScriptNote : MonoBehaviour {
     public bool isPerfect, isGood;
     public bool isCongDiem;
     public bool IsDeath;
-    Vector3 posTaoStar, posTaoStar2;
+    Vector3 posTaoStar;
     public GameObject StarNote;
     float TgBatDauThuNho;
     public Sprite RedS, WhiteS;

@@ -11,8 +11,7 @@ public class ScriptPerfect : MonoBehaviour {
     // Start is called before the first frame update
     public bool isOK, isPF;
     bool DaOKPhongTo;
-    Vector3 Pos;
-    float BatDauDem, BatDauDem2;
+    float BatDauDem;
     public Vector3 VT3Score, VT3Perfect;
     float TGThuNho;
     public Sprite TextPefect, TextGreat;
