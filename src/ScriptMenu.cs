@@ -92,8 +92,8 @@ public class ScriptMenu : MonoBehaviour {
 
 		// Song 1 is the only song unlocked from the start. Because its key now exists, the loop
 		// below leaves it alone.
-		if (!PlayerPrefs.HasKey ("Buy" + 1.ToString ())) {
-			PlayerPrefs.SetInt ("Buy" + 1.ToString (), 1);
+		if (!PlayerPrefs.HasKey ("Buy1")) {
+			PlayerPrefs.SetInt ("Buy1", 1);
 		}
 		for (int i = 1; i < TongSoBaiHat; i++) {
 			if (!PlayerPrefs.HasKey ("Buy" + i.ToString ())) {
@@ -456,7 +456,7 @@ public class ScriptMenu : MonoBehaviour {
 		ThuTuBai [1] = 1;
 		TextAsset bin = (TextAsset)Resources.Load("input");
 		tr = new StringReader(bin.text);
-		Text txt; String s = "00";
+		Text txt; String s;
 		// This skips the first five-line record, song 1, which has no list row. Rows 2..119
 		// follow.
 		s = tr.ReadLine();s = tr.ReadLine();s = tr.ReadLine();s = tr.ReadLine();s = tr.ReadLine();
@@ -535,8 +535,8 @@ public class ScriptMenu : MonoBehaviour {
 			}
 		}
 		// Song 1 is not part of the sorted rows, so its buy button is set separately.
-		btt = GameObject.Find ("ButtonBuy" + 1.ToString ()).GetComponent<Button> ();
-		btt.image.sprite = StarBuy [PlayerPrefs.GetInt ("Buy" + 1.ToString ())];
+		btt = GameObject.Find ("ButtonBuy1").GetComponent<Button> ();
+		btt.image.sprite = StarBuy [PlayerPrefs.GetInt ("Buy1")];
 	}
 
 	public void ReSort() {
