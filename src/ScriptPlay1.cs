@@ -684,12 +684,11 @@ public class ScriptPlay1:MonoBehaviour
 					}
 				}
 				textSong=GameObject.Find("TextSongName").GetComponent<Text>();
-				// Screen height is scaled against 1280. On a 1920-pixel-high screen, 700 becomes
-				// 1050.
 				textSong.text=TenBai+"\n\r"+NgheSi;
 				BaiDuocChon=arr;
 				// Any tempo other than 1 is 4/3 faster in both modes: 700→933 for speed, and
-				// 0.3→0.225 or 0.35→0.2625 for spawn.
+				// 0.3→0.225 or 0.35→0.2625 for spawn. Screen height is scaled against 1280. On a
+				// 1920-pixel-high screen, 700 becomes 1050.
 				if(EasyMode){
 					if(Tempo==1){
 						TocDoSinh0=0.3f;
